@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using DevexpressGenericDialogs.Helper;
 using DevexpressGenericDialogs.Model;
+using ArchiveHelper = DevexpressGenericDialogs.Model.ArchiveHelper;
 
 namespace DevexpressGenericDialogs.Dialogs
 {
@@ -35,7 +36,7 @@ namespace DevexpressGenericDialogs.Dialogs
                 exception,
                 saveErrorReportEnabled
                     ? SaveErrorReportType.DelegateErrorReportButton
-                    : SaveErrorReportType.NoErrorReportButton,
+                    : SaveErrorReportType.NoErrorReportVisible,
                 customTitle,
                 customDescription,
                 owner);
@@ -101,7 +102,7 @@ namespace DevexpressGenericDialogs.Dialogs
 
             // Hidden rather than Collapsed keeps the button's space, so the Quit button stays in
             // the same place.
-            SaveError.Visibility = errorReportType == SaveErrorReportType.NoErrorReportButton ? Visibility.Hidden : Visibility.Visible;
+            SaveError.Visibility = errorReportType == SaveErrorReportType.NoErrorReportVisible ? Visibility.Hidden : Visibility.Visible;
             switch (errorReportType)
             {
                 case SaveErrorReportType.DelegateErrorReportButton:
@@ -171,7 +172,7 @@ namespace DevexpressGenericDialogs.Dialogs
                 // is saved, so they can only add to it.
                 addAditionalDataToCrashReport?.Invoke(archiveHelper);
 
-                archiveHelper.CloseAndSaveArchive();
+                archiveHelper.CloseAndSaveArchive(true);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace DevexpressGenericDialogs.Dialogs
         /// <summary>
         /// The entries are flattened to tagged text and then handled by the string constructor.
         /// </summary>
-        public MessageWithLogDialog(string title, string message, List<LogEntry> log, System.Drawing.Icon image = null, Window owner = null, params LogDialogButton[] saveLogButtons) : this(title, message, log.ConvertLogEntries(), image, owner, saveLogButtons)
+        public MessageWithLogDialog(string title, string message, List<EasDataTransfer.DTO.Common.LogEntry> log, System.Drawing.Icon image = null, Window owner = null, params LogDialogButton[] saveLogButtons) : this(title, message, log.ConvertLogEntries(), image, owner, saveLogButtons)
         { }
         public MessageWithLogDialog(string title, string message, string log, System.Drawing.Icon image = null, Window owner = null, params LogDialogButton[] saveLogButtons)
         {

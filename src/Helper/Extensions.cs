@@ -6,6 +6,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using EasDataTransfer.DTO.Common;
 using DevexpressGenericDialogs.Dialogs;
+using DevexpressGenericDialogs.Model;
+using DevExpress.Xpf.LayoutControl;
 
 namespace DevexpressGenericDialogs.Helper;
 
@@ -163,7 +165,7 @@ public static class Extensions
     /// <summary>
     /// Converts Loggentrys in a string
     /// </summary>
-    public static string ConvertLogEntries(this List<LogEntry> log)
+    public static string ConvertLogEntries(this List<EasDataTransfer.DTO.Common.LogEntry> log)
     {
         // Warning and unknown types get no colour tag. Error and Critical both use red. Entries
         // are joined with "\n", not Environment.NewLine.
@@ -171,17 +173,27 @@ public static class Extensions
             {
                 return x.Type switch
                 {
-                    LogEntry.LogType.Neutral => SetTextcolorGray($"{x.TimeStamp:HH:mm:ss} {x.Message}"),
-                    LogEntry.LogType.Warning => $"{x.TimeStamp:HH:mm:ss} {x.Message}",
-                    LogEntry.LogType.Archived => SetTextcolorOrange($"{x.TimeStamp:HH:mm:ss} {x.Message}"),
-                    LogEntry.LogType.Error => SetTextcolorRed($"{x.TimeStamp:HH:mm:ss} {x.Message}"),
-                    LogEntry.LogType.Critical => SetTextcolorRed($"{x.TimeStamp:HH:mm:ss} {x.Message}"),
-                    LogEntry.LogType.Success => SetTextcolorGreen($"{x.TimeStamp:HH:mm:ss} {x.Message}"),
-                    _ => $"{x.TimeStamp:HH:mm:ss} {x.Message}",
+                    EasDataTransfer.DTO.Common.LogEntry.LogType.Neutral => SetTextcolorGray($"{x.Timestamp:HH:mm:ss} {x.Message}"),
+                    EasDataTransfer.DTO.Common.LogEntry.LogType.Warning => $"{x.Timestamp:HH:mm:ss} {x.Message}",
+                    EasDataTransfer.DTO.Common.LogEntry.LogType.Archived => SetTextcolorOrange($"{x.Timestamp:HH:mm:ss} {x.Message}"),
+                    EasDataTransfer.DTO.Common.LogEntry.LogType.Error => SetTextcolorRed($"{x.Timestamp:HH:mm:ss} {x.Message}"),
+                    EasDataTransfer.DTO.Common.LogEntry.LogType.Critical => SetTextcolorRed($"{x.Timestamp:HH:mm:ss} {x.Message}"),
+                    EasDataTransfer.DTO.Common.LogEntry.LogType.Success => SetTextcolorGreen($"{x.Timestamp:HH:mm:ss} {x.Message}"),
+                    _ => $"{x.Timestamp:HH:mm:ss} {x.Message}",
                 };
             }
         );
         return string.Join("\n", logString);
+    }
+
+    /// <summary>
+    /// Lays the window out in the size it has just been given and returns the width and height the
+    /// flow layout's items take in it, not the size the layout had before.
+    /// </summary>
+    public static WindowSize GetSize(this FlowLayoutControl flowLayout)
+    {
+        flowLayout.UpdateLayout();
+        return new WindowSize(flowLayout.DesiredSize.Width, flowLayout.DesiredSize.Height);
     }
 
     /// <summary>

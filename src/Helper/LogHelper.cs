@@ -52,6 +52,7 @@ public class LogHelper
                 case LogType.Debug:
                     message += x.Message?.SetTextcolorGray();
                     break;
+                case LogType.Warning:
                 case LogType.Neutral:
                     message += x.Message;
                     break;

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using Ionic.Zip;
 
 namespace DevexpressGenericDialogs.Model
@@ -28,6 +29,12 @@ namespace DevexpressGenericDialogs.Model
         private string ApplicationName { get; set; }
 
         private string Log { get; set; }
+
+        static ArchiveHelper() {
+            // DotNetZip writes entry names in the IBM437 code page, which .NET only has once the
+            // code-page encodings are registered.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
 
         public ArchiveHelper(string applicationName) {
             this.ApplicationName = applicationName;
@@ -94,8 +101,8 @@ namespace DevexpressGenericDialogs.Model
             var destinationPath = Path.Combine(path, fileName);
 
             File.WriteAllBytes(destinationPath, this.MemoryStream.ToArray());
-            // Opens the folder, not the file.
-            if(openFolderAfter) Process.Start(path);
+            // Opens the folder, not the file; a folder opens only through the shell.
+            if(openFolderAfter) Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
 
             return destinationPath;
         }

@@ -21,5 +21,6 @@ namespace DevexpressGenericDialogs.Model
         public Action Action { get; set; }
         public T ReturnValue { get; set; }
         public bool CloseOnClick { get; set; } = true;
+        public bool? DialogResult { get; set; }
     }
 }
