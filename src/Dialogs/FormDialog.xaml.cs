@@ -33,11 +33,12 @@ namespace DevexpressGenericDialogs.Dialogs
 
         /// <summary>
         /// The constructor that takes a parameter object copies its fields into the main
-        /// constructor. It then applies the label alignment, which overrides the Left default that
-        /// the main constructor sets.
+        /// constructor. It then applies the label width and alignment, which override the 120 and
+        /// Left defaults of the main constructor.
         /// </summary>
         public FormDialog(FormDialogParameter param, List<IDialogFormElement> dialogFormElements = null) : this(param.DialogTitle, param.Message, dialogFormElements, param.ElementsWidth, param.OverwriteHeight, param.OverwriteWidth)
         {
+            DescriptionWidth = param.DescriptionWidth;
             LabelHorizontalAlignment = param.LabelHorizontalAlignment;
         }
 
@@ -382,6 +383,10 @@ namespace DevexpressGenericDialogs.Dialogs
                 SimpleButton btn = new SimpleButton() { Content = x.Text, ToolTip = x.Hint, Margin = new Thickness(6, 0, 0, 0) };
                 btn.Click += delegate
                 {
+                    // The button's Action runs first; a button that does not close on click
+                    // leaves the dialog open and the return value as it was.
+                    x.Action?.Invoke();
+                    if (!x.CloseOnClick) return;
                     // Setting DialogResult on a modal window ends ShowDialog. Because returnValue
                     // is captured by the closure, the value of the clicked button is what the
                     // method returns after ShowDialog comes back.

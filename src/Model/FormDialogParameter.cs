@@ -13,7 +13,7 @@ namespace DevexpressGenericDialogs.Model
         public string DialogTitle { get; set; }
         public string Message { get; set; }
         public int? ElementsWidth { get; set; }
-        public double DescriptionWidth { get; set; }
+        public double DescriptionWidth { get; set; } = 120;
         public double? OverwriteHeight { get; set; } = null;
         public double? OverwriteWidth { get; set; } = null;
         public TextAlignment LabelHorizontalAlignment { get; set; }
