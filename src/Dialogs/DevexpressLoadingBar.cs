@@ -87,7 +87,7 @@ namespace DevexpressGenericDialogs.Dialogs
             }
             // TopMost is nullable here; only an explicit true makes the overlay top-most, so null
             // counts as false.
-            Show(barStatus.DisplayedText, barStatus.Percentage, barStatus.TopMost == true, owner);
+            Show(barStatus.DisplayedText, barStatus.Percentage, barStatus.TopMost == true, owner, barStatus.LoadingBarButtons);
         }
     }
 }

@@ -167,6 +167,9 @@ namespace DevexpressGenericDialogs.Dialogs
             using (var archiveHelper = new ArchiveHelper(ApplicationName))
             {           
                 archiveHelper.PutTextfileInArchive(GetExceptionLog(exception), "Exception");
+                // The application's log file goes in too, when one is set; an unreadable one is noted
+                // in the report's Log.txt.
+                if (LogFilePath != null) archiveHelper.PutFileInArchive(LogFilePath);
 
                 // Extra-data handlers run after the exception text is added and before the archive
                 // is saved, so they can only add to it.

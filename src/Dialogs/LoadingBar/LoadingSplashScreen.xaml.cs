@@ -33,8 +33,12 @@ namespace DevexpressGenericDialogs.Dialogs.LoadingBar
                 var btn = new Button()
                 {
                     Content = button.ButtonText ?? "Cancel",
-                    HorizontalAlignment = HorizontalAlignment.Center
+                    HorizontalAlignment = HorizontalAlignment.Center,
+                    Visibility = button.Visible ? Visibility.Visible : Visibility.Collapsed
                 };
+                // Width and Height stay 0 unless set, so only a set size is applied.
+                if (button.Width != 0) btn.Width = button.Width;
+                if (button.Height != 0) btn.Height = button.Height;
                 // Entries without OnClick are never added to the panel, so they show no button.
                 if (button.OnClick == null)
                 {
