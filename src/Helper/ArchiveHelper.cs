@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using Ionic.Zip;
 using Ionic.Zlib;
 
@@ -12,7 +13,22 @@ namespace DevexpressGenericDialogs.Helper;
 /// </summary>
 public class ArchiveHelper : IDisposable
 {
-    public string ArchivePassword { get; set; }
+    private string archivePassword;
+
+    public string ArchivePassword
+    {
+        get => archivePassword;
+        set
+        {
+            // Entries put after this take the password and AES-256; setting null keeps both.
+            archivePassword = value;
+            if (value != null)
+            {
+                Archive.Password = value;
+                Archive.Encryption = EncryptionAlgorithm.WinZipAes256;
+            }
+        }
+    }
 
     private MemoryStream MemoryStream { get; set; }
 
@@ -21,6 +37,13 @@ public class ArchiveHelper : IDisposable
     private string ApplicationName { get; set; }
 
     private string Log { get; set; }
+
+    static ArchiveHelper()
+    {
+        // DotNetZip writes entry names in IBM437, which .NET has only once the code-page encodings
+        // are registered.
+        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+    }
 
     public ArchiveHelper(string applicationName)
     {
@@ -32,11 +55,6 @@ public class ArchiveHelper : IDisposable
         {
             CompressionLevel = CompressionLevel.BestCompression, EnableZip64 = Zip64Option.AsNecessary, Comment = "Application Error Report"
         };
-        if (ArchivePassword != null)
-        {
-            Archive.Password = ArchivePassword;
-            Archive.Encryption = EncryptionAlgorithm.WinZipAes256;
-        }
     }
 
     public void PutTextfileInArchive(string text, string filename, string additionalDirectorys = null)
@@ -80,7 +98,7 @@ public class ArchiveHelper : IDisposable
     {
         if (Log != null)
         {
-            PutTextfileInArchive(Log, "Log.txt");
+            PutTextfileInArchive(Log, "Log");
         }
         // Closing writes the central directory, so it must happen before the memory stream is
         // copied. Otherwise the saved file is not a valid zip.

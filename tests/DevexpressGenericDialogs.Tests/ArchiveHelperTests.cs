@@ -4,6 +4,7 @@ using System.Linq;
 using DevexpressGenericDialogs.Model;
 using Ionic.Zip;
 using Xunit;
+using HelperArchiveHelper = DevexpressGenericDialogs.Helper.ArchiveHelper;
 
 namespace DevexpressGenericDialogs.Tests;
 
@@ -87,5 +88,24 @@ public class ArchiveHelperTests : IDisposable
         Assert.Equal(EncryptionAlgorithm.WinZipAes256, entry.Encryption);
         Assert.ThrowsAny<ZipException>(() => Read(entry));
         Assert.Equal("boom", Read(entry, "secret"));
+    }
+
+    [Fact]
+    public void HelperArchiveEncryptsOnceAPasswordIsSetAndNamesItsNoteLogTxt()
+    {
+        string missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".missing");
+        string path;
+        using (HelperArchiveHelper archive = new(applicationName) { ArchivePassword = "s3cret" })
+        {
+            archive.PutTextfileInArchive("boom", "Exception");
+            archive.PutFileInArchive(missing);
+            path = archive.CloseAndSaveArchive(false, "r.zip");
+        }
+
+        using ZipFile zip = ZipFile.Read(path);
+        Assert.Equal(EncryptionAlgorithm.WinZipAes256, zip["Exception.txt"].Encryption);
+        Assert.ThrowsAny<ZipException>(() => Read(zip["Exception.txt"]));
+        Assert.Equal("boom", Read(zip["Exception.txt"], "s3cret"));
+        Assert.StartsWith("Error adding file " + missing + " :", Read(zip["Log.txt"], "s3cret"));
     }
 }
