@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using System.Windows.Input;
 using System.Windows.Media;
 using DevExpress.Xpf.Editors.Settings;
 
@@ -63,6 +64,7 @@ namespace DevExpress.Xpf.Editors
     /// <summary>
     /// Holds EditValue, keeps the control that shows it in step and raises EditValueChanged when it
     /// changes, by code or by the user. NullText is shown over the control while the value is empty.
+    /// The keyboard focus that the editor itself receives goes on to the control inside it.
     /// </summary>
     public abstract class BaseEdit : ContentControl
     {
@@ -102,6 +104,21 @@ namespace DevExpress.Xpf.Editors
             {
                 styleSettings = value;
                 OnStyleSettingsChanged();
+            }
+        }
+
+        protected BaseEdit()
+        {
+            // Tab goes straight to the control inside, so Shift+Tab is not sent back into it.
+            IsTabStop = false;
+        }
+
+        protected override void OnGotKeyboardFocus(KeyboardFocusChangedEventArgs e)
+        {
+            base.OnGotKeyboardFocus(e);
+            if (e.OriginalSource == this)
+            {
+                MoveFocus(new TraversalRequest(FocusNavigationDirection.First));
             }
         }
 

@@ -8,8 +8,9 @@ using System.Windows.Media;
 namespace DevExpress.Xpf.LayoutControl
 {
     /// <summary>
-    /// Lays its items left to right, starting a new row where the next one does not fit and at an
-    /// item whose IsFlowBreak is set (on the item's template root).
+    /// Lays its items top to bottom in a column, starting a new column where the next one would pass
+    /// the bottom edge and at an item whose IsFlowBreak is set (on the item's template root), as
+    /// DevExpress's does by default (Orientation Vertical, BreakFlowToFit).
     /// </summary>
     public class FlowLayoutControl : ItemsControl
     {
@@ -37,32 +38,32 @@ namespace DevExpress.Xpf.LayoutControl
         }
 
         /// <summary>
-        /// Places the children row by row and returns the size they take.
+        /// Places the children column by column and returns the size they take.
         /// </summary>
         private Size Flow(Size space, bool arrange)
         {
-            double x = 0, y = 0, rowHeight = 0, width = 0;
+            double x = 0, y = 0, columnWidth = 0, height = 0;
             foreach (UIElement child in InternalChildren)
             {
                 if (!arrange)
                 {
-                    child.Measure(new Size(space.Width, double.PositiveInfinity));
+                    child.Measure(new Size(double.PositiveInfinity, space.Height));
                 }
                 Size size = child.DesiredSize;
-                if (x > 0 && (IsFlowBreak(child) || x + size.Width > space.Width))
+                if (y > 0 && (IsFlowBreak(child) || y + size.Height > space.Height))
                 {
-                    y += rowHeight;
-                    x = rowHeight = 0;
+                    x += columnWidth;
+                    y = columnWidth = 0;
                 }
                 if (arrange)
                 {
                     child.Arrange(new Rect(new Point(x, y), size));
                 }
-                x += size.Width;
-                rowHeight = Math.Max(rowHeight, size.Height);
-                width = Math.Max(width, x);
+                y += size.Height;
+                columnWidth = Math.Max(columnWidth, size.Width);
+                height = Math.Max(height, y);
             }
-            return new Size(width, y + rowHeight);
+            return new Size(x + columnWidth, height);
         }
 
         private static bool IsFlowBreak(UIElement child)
