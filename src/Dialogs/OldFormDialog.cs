@@ -40,9 +40,8 @@ namespace DevexpressGenericDialogs.Dialogs
         public string Message { get; set; }
 
         /// <summary>
-        /// The grid is built here, once, from the elements passed in. Elements added later through
-        /// the Add methods go into DialogFormElements but do not get a row, because nothing shown
-        /// here rebuilds the grid.
+        /// The grid is built here from the elements passed in, and built again by each Add method, so
+        /// an element added later gets its row in a new Dialog.
         /// </summary>
         public OldFormDialog(string title, string message, Dictionary<string, IDialogFormElement> dialogFormElements = null, double? width = null,
                           double? height = null)
@@ -85,6 +84,7 @@ namespace DevexpressGenericDialogs.Dialogs
                                                                   Multiline = multiline ?? false,
                                                                   Text = text
                                                               });
+            GenerateDialog();
             // Returns the same instance that was stored, so the LostFocus handlers and the caller
             // share one object.
             return (TextBoxFormElement) DialogFormElements[dialogFormElementName];
@@ -105,6 +105,7 @@ namespace DevexpressGenericDialogs.Dialogs
                                                                   ElementWidth = width ?? 100,
                                                                   Checked = isChecked
                                                               });
+            GenerateDialog();
             return (CheckBoxFormElement) DialogFormElements[dialogFormElementName];
         }
 
@@ -127,6 +128,7 @@ namespace DevexpressGenericDialogs.Dialogs
                                                                   SelectedItems = selectedItems,
                                                                   ValueMember = valueMember
                                                               });
+            GenerateDialog();
             return (CheckListBoxFormElement)DialogFormElements[dialogFormElementName];
         }
 
@@ -144,6 +146,7 @@ namespace DevexpressGenericDialogs.Dialogs
                                                                   ElementWidth = width ?? 100,
                                                                   Password = password
                                                               });
+            GenerateDialog();
             return (PasswordFormElement) DialogFormElements[dialogFormElementName];
         }
 
@@ -167,6 +170,7 @@ namespace DevexpressGenericDialogs.Dialogs
                                                                   SelectedItem = selectedItem,
                                                                   ValueMember = valueMember
                                                               });
+            GenerateDialog();
             return (ComboboxFormElement)DialogFormElements[dialogFormElementName];
         }
 
@@ -189,6 +193,7 @@ namespace DevexpressGenericDialogs.Dialogs
                                                                   SelectedItem = selectedItem,
                                                                   ValueMember = valueMember
                                                               });
+            GenerateDialog();
             return (RadioGroupFormElement)DialogFormElements[dialogFormElementName];
         }
 
@@ -207,6 +212,7 @@ namespace DevexpressGenericDialogs.Dialogs
                                                                   ElementWidth = width ?? 100,
                                                                   DateTime = dateTime, 
                                                               });
+            GenerateDialog();
             return (DatepickerFormElement)DialogFormElements[dialogFormElementName];
         }
 
