@@ -3,8 +3,10 @@
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
+using System.Threading;
 using System.Windows;
 using System.Windows.Input;
+using System.Windows.Interop;
 using System.Windows.Threading;
 using DevExpress.Mvvm;
 
@@ -86,7 +88,9 @@ namespace DevExpress.Xpf.Core
     public enum InputBlockMode { None, WindowAndOwner }
 
     /// <summary>
-    /// Shows the factory's window, with the view model as its DataContext, after the startup delay.
+    /// Shows the factory's window, with the view model as its DataContext, after the startup delay,
+    /// on a thread of its own (STA, with its own dispatcher loop), so Show, the view model's updates
+    /// and Close work from any thread and the splash is drawn while the caller's thread is busy.
     /// While one is shown or about to be, Show does nothing; the window is built anew on the next
     /// Show after Close.
     /// </summary>
@@ -94,7 +98,8 @@ namespace DevExpress.Xpf.Core
     {
         private readonly Func<Window> factory;
         private readonly DXSplashScreenViewModel viewModel;
-        private DispatcherTimer delay;
+        private readonly object sync = new();
+        private ManualResetEventSlim closing;
         private Window window;
 
         private SplashScreenManager(Func<Window> factory, DXSplashScreenViewModel viewModel)
@@ -110,61 +115,114 @@ namespace DevExpress.Xpf.Core
 
         public void Show(DependencyObject owner, WindowStartupLocation startupLocation, bool trackOwnerPosition, InputBlockMode inputBlock, int startupDelay)
         {
-            if (window != null || delay != null)
+            lock (sync)
             {
-                return;
+                if (closing != null)
+                {
+                    return;
+                }
             }
-            Window ownerWindow = owner == null ? null : owner as Window ?? Window.GetWindow(owner);
-            delay = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(startupDelay) };
-            delay.Tick += (_, _) =>
+            // The owner belongs to its own thread: its window and handle are read there, outside
+            // the lock, which Close on that thread may be waiting for.
+            Window ownerWindow = owner?.Dispatcher.Invoke(() => owner as Window ?? Window.GetWindow(owner));
+            IntPtr ownerHandle = ownerWindow?.Dispatcher.Invoke(() => new WindowInteropHelper(ownerWindow).Handle) ?? IntPtr.Zero;
+            lock (sync)
             {
-                delay.Stop();
-                delay = null;
-                Open(ownerWindow, startupLocation, trackOwnerPosition, inputBlock);
-            };
-            delay.Start();
+                if (closing != null)
+                {
+                    return;
+                }
+                ManualResetEventSlim cancel = closing = new ManualResetEventSlim();
+                Thread thread = new(() => Run(cancel, ownerHandle == IntPtr.Zero ? null : ownerWindow, ownerHandle, startupLocation, trackOwnerPosition, inputBlock, startupDelay))
+                {
+                    IsBackground = true
+                };
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+            }
         }
 
         public void Close()
         {
-            delay?.Stop();
-            delay = null;
-            window?.Close();
+            lock (sync)
+            {
+                closing?.Set();
+                Window shown = window;
+                shown?.Dispatcher.InvokeAsync(shown.Close);
+                closing = null;
+                window = null;
+            }
         }
 
-        private void Open(Window owner, WindowStartupLocation startupLocation, bool trackOwnerPosition, InputBlockMode inputBlock)
+        /// <summary>
+        /// The splash thread: waits the delay unless closed first, then shows the window and runs
+        /// its dispatcher loop until the window closes.
+        /// </summary>
+        private void Run(ManualResetEventSlim cancel, Window owner, IntPtr ownerHandle, WindowStartupLocation startupLocation, bool trackOwnerPosition, InputBlockMode inputBlock, int startupDelay)
         {
-            Window shown = window = factory();
+            if (cancel.Wait(startupDelay))
+            {
+                return;
+            }
+            Window shown = factory();
             shown.DataContext = viewModel;
-            shown.Owner = owner;
+            new WindowInteropHelper(shown).Owner = ownerHandle;
             shown.WindowStartupLocation = owner != null ? startupLocation : WindowStartupLocation.CenterScreen;
+            lock (sync)
+            {
+                if (cancel.IsSet)
+                {
+                    return;
+                }
+                window = shown;
+            }
             EventHandler follow = (_, _) =>
             {
-                shown.Left = owner.Left + (owner.ActualWidth - shown.ActualWidth) / 2;
-                shown.Top = owner.Top + (owner.ActualHeight - shown.ActualHeight) / 2;
-            };
-            bool block = owner != null && inputBlock == InputBlockMode.WindowAndOwner;
-            if (owner != null && trackOwnerPosition)
-            {
-                owner.LocationChanged += follow;
-            }
-            if (block)
-            {
-                owner.IsEnabled = false;
-            }
-            shown.Closed += (_, _) =>
-            {
-                if (owner != null)
+                Rect bounds = new(owner.Left, owner.Top, owner.ActualWidth, owner.ActualHeight);
+                shown.Dispatcher.InvokeAsync(() =>
                 {
-                    owner.LocationChanged -= follow;
+                    shown.Left = bounds.Left + (bounds.Width - shown.ActualWidth) / 2;
+                    shown.Top = bounds.Top + (bounds.Height - shown.ActualHeight) / 2;
+                });
+            };
+            bool track = owner != null && trackOwnerPosition;
+            bool block = owner != null && inputBlock == InputBlockMode.WindowAndOwner;
+            owner?.Dispatcher.InvokeAsync(() =>
+            {
+                if (track)
+                {
+                    owner.LocationChanged += follow;
                 }
                 if (block)
                 {
-                    owner.IsEnabled = true;
+                    owner.IsEnabled = false;
                 }
-                window = null;
+            });
+            shown.Closed += (_, _) =>
+            {
+                owner?.Dispatcher.InvokeAsync(() =>
+                {
+                    if (track)
+                    {
+                        owner.LocationChanged -= follow;
+                    }
+                    if (block)
+                    {
+                        owner.IsEnabled = true;
+                    }
+                });
+                lock (sync)
+                {
+                    if (window == shown)
+                    {
+                        closing = null;
+                        window = null;
+                    }
+                }
+                shown.Dispatcher.InvokeShutdown();
             };
             shown.Show();
+            Dispatcher.Run();
         }
     }
 }
