@@ -112,19 +112,16 @@ namespace DevexpressGenericDialogs.Dialogs
             var logEntries = filteredAndSortedLogEntries?.ToList();
 
             // The list is filled at Background priority, so typing and other input are handled
-            // before a large refill. Because the filtered list was built before this point, a
-            // later filter change only queues another refill, and the last one wins.
-            Task.Factory.StartNew(() =>
+            // before a large refill. The refill is queued from this thread, in the order of the
+            // filter changes, so a later filter change queues a later refill, and the last one wins.
+            Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
             {
-                Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
+                LogEntries.Clear();
+                if (logEntries?.Any() == true)
                 {
-                    LogEntries.Clear();
-                    if (logEntries?.Any() == true)
-                    {
-                        logEntries.ForEach(x => LogEntries.Add(x));
-                    }
-                }));
-            });
+                    logEntries.ForEach(x => LogEntries.Add(x));
+                }
+            }));
         }
 
         private LogType ConverterLogType(EasDataTransfer.DTO.Common.LogEntry.LogType type)

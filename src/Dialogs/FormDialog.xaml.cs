@@ -306,18 +306,18 @@ namespace DevexpressGenericDialogs.Dialogs
             Height = OverwriteHeight ?? calculatedSize.Height + (AddToHeight ?? 0);
             Width = OverwriteWidth ?? calculatedSize.Width + (AddToWidht ?? 0);
 
+            //focus first element
+            DialogFormElements.FirstOrDefault(x => x is not EmptyFormElement && x is not HeaderFormElement && x is not TextFormElement)?.Focus();
+
             //Positioning relative to positioning window (for multi monitors)
             if (Application.Current == null) return;
             var mainWindow = Application.Current.MainWindow;
             if (mainWindow == null) return;
-            // ActualWidth and ActualHeight are read right after Width and Height are set. The
-            // dialog is centred on the main window's own bounds rather than the primary screen, so
-            // it opens on the same monitor as that window.
-            Left = mainWindow.Left + (mainWindow.Width - ActualWidth) /2;
-            Top = mainWindow.Top + (mainWindow.Height - ActualHeight) /2;
-
-            //focus first element
-            DialogFormElements.FirstOrDefault(x => x is not EmptyFormElement && x is not HeaderFormElement && x is not TextFormElement)?.Focus();
+            // The Width and Height just set are used, as ActualWidth and ActualHeight still hold
+            // the previous layout. The dialog is centred on the main window's own bounds rather
+            // than the primary screen, so it opens on the same monitor as that window.
+            Left = mainWindow.Left + (mainWindow.Width - Width) /2;
+            Top = mainWindow.Top + (mainWindow.Height - Height) /2;
         }
 
         /// <summary>

@@ -145,6 +145,14 @@ namespace DevexpressGenericDialogs.Dialogs
 
             if (saveLogButtons != null && saveLogButtons.Any())
             {
+                // The buttons stand side by side in one panel in the third row, docked to the left
+                // or the right edge by their alignment, so buttons with the same alignment line up
+                // next to each other.
+                var buttonPanel = new DockPanel { LastChildFill = false };
+                Grid.SetRow(buttonPanel, 2);
+                Grid.SetColumn(buttonPanel, 0);
+                Grid.SetColumnSpan(buttonPanel, 2);
+                mainGrid.Children.Add(buttonPanel);
                 foreach (var button in saveLogButtons)
                 {
                     var addButton = new Button
@@ -159,13 +167,8 @@ namespace DevexpressGenericDialogs.Dialogs
                     // The button config is captured per iteration; a null OnClick makes the click
                     // do nothing.
                     addButton.Click += (sender, args) => button.OnClick?.Invoke();
-                    // Every button goes in the same cell, so they overlap; only left or right
-                    // alignment separates them, and two buttons with the same alignment stack on
-                    // top of each other.
-                    Grid.SetRow(addButton, 2);
-                    Grid.SetColumn(addButton, 0);
-                    Grid.SetColumnSpan(addButton, 2);
-                    mainGrid.Children.Add(addButton);
+                    DockPanel.SetDock(addButton, button.RightAllign ? Dock.Right : Dock.Left);
+                    buttonPanel.Children.Add(addButton);
                 }
             }
 

@@ -379,12 +379,12 @@ namespace DevexpressGenericDialogs.Dialogs
 
 
                                                     // These are standard .NET date format specifiers:
-                                                    // "s" sortable date-time, "g" general short date and
+                                                    // "d" short date, "g" general short date and
                                                     // time, "T" long time.
                                                     switch (uiDatePickerFormElement.DatePickerType)
                                                     {
                                                         case DatePickerType.Date:
-                                                            uiDateEdit.Mask = "s";
+                                                            uiDateEdit.Mask = "d";
                                                             break;
                                                         case DatePickerType.DateTime:
                                                             uiDateEdit.Mask = "g";

@@ -84,8 +84,8 @@ public class ArchiveHelper : IDisposable
         // abort the report.
         try
         {
-            Archive.PutNextEntry(divergentFileName ?? Path.GetFileName(completeFilePath));
             byte[] data = File.ReadAllBytes(completeFilePath);
+            Archive.PutNextEntry(divergentFileName ?? Path.GetFileName(completeFilePath));
             Archive.Write(data, 0, data.Length);
         }
         catch (Exception e)

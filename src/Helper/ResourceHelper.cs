@@ -13,6 +13,9 @@ public static class ResourceHelper
     [DllImport("kernel32")]
     private static extern IntPtr LoadLibrary(string lpFileName);
 
+    [DllImport("kernel32")]
+    private static extern bool FreeLibrary(IntPtr hModule);
+
     /// <summary>
     /// Reads a string resource from the system User32.dll, so the caption follows the Windows
     /// display language. Any exception returns an empty string.
@@ -26,6 +29,7 @@ public static class ResourceHelper
             // The buffer is sized for 255 characters. LoadString truncates longer resource strings
             // to fit.
             LoadString(hModule, (uint)captionId, sb, sb.Capacity + 1);
+            FreeLibrary(hModule);
             string returnString = sb.ToString();
             if (removeSpecialChars)
             {

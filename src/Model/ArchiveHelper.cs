@@ -67,10 +67,10 @@ namespace DevexpressGenericDialogs.Model
         {
             try
             {
+                var buffer = File.ReadAllBytes(completeFilePath);
                 // divergentFileName replaces the whole entry name, so it should carry its own
                 // extension.
                 this.Archive.PutNextEntry(divergentFileName ?? Path.GetFileName(completeFilePath));
-                var buffer = File.ReadAllBytes(completeFilePath);
                 
                 this.Archive.Write(buffer, 0, buffer.Length);
             }

@@ -49,9 +49,8 @@ namespace DevexpressGenericDialogs.Model
         {
             ElementId = Guid.NewGuid();
             ButtonEdit = new SimpleButton();
-            // ButtonClick is invoked without a null check, so a click with no delegate assigned
-            // throws.
-            ButtonEdit.Click += (sender, args) => { ButtonClick(); };
+            // A click with no delegate assigned does nothing.
+            ButtonEdit.Click += (sender, args) => { ButtonClick?.Invoke(); };
         }
     }
 }

@@ -40,7 +40,7 @@ namespace DevexpressGenericDialogs.Model
                 switch (DatePickerType)
                 {
                     case DatePickerType.Date:
-                        DateEdit.Mask = "s";
+                        DateEdit.Mask = "d";
                         break;
                     case DatePickerType.DateTime:
                         DateEdit.Mask = "g";

@@ -46,7 +46,10 @@ namespace DevexpressGenericDialogs.Model
                     {
                         case PathSelectorType.File:
                             // Uses the dialog made in the constructor for this type; another
-                            // selector type would find it null.
+                            // selector type would find it null. Title and file name are taken
+                            // from the element at each click, as they are set after construction.
+                            OpenFileDialog.Title = ElementDescription;
+                            OpenFileDialog.FileName = Path;
                             if (OpenFileDialog.ShowDialog() == true)
                             {
                                 ButtonEdit.Text = OpenFileDialog.FileName;
@@ -54,6 +57,7 @@ namespace DevexpressGenericDialogs.Model
                             }
                             break;
                         case PathSelectorType.MultipleFiles:
+                            OpenFileDialog.FileName = Path;
                             if (OpenFileDialog.ShowDialog() == true)
                             {
                                 string[] selectedFiles = OpenFileDialog.FileNames;
@@ -66,12 +70,16 @@ namespace DevexpressGenericDialogs.Model
                             }
                             break;
                         case PathSelectorType.Folder:
+                            FolderBrowserDialog.Description = ElementDescription;
+                            FolderBrowserDialog.SelectedPath = Path;
                             if (FolderBrowserDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                             {
                                 ButtonEdit.Text = FolderBrowserDialog.SelectedPath;
                             }
                             break;
                         case PathSelectorType.SaveFile:
+                            SaveFileDialog.Title = ElementDescription;
+                            SaveFileDialog.FileName = Path;
                             if (SaveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                             {
                                 ButtonEdit.Text = SaveFileDialog.FileName;
@@ -112,8 +120,8 @@ namespace DevexpressGenericDialogs.Model
             switch (this.PathSelectorType)
             {
                 case PathSelectorType.File:
-                    // ElementDescription and Path are still unset at construction, so the dialog
-                    // keeps empty title and file name unless reassigned.
+                    // ElementDescription and Path are still unset at construction; each click
+                    // applies them to the dialog before it opens.
                     OpenFileDialog = new OpenFileDialog() {Title = ElementDescription, FileName = Path};
                     ButtonEdit.EditValueChanged +=
                         (sender, args) => { this.Path = args.NewValue as string; };
