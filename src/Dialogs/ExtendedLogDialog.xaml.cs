@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
 using DevexpressGenericDialogs.Helper;
@@ -158,10 +157,9 @@ namespace DevexpressGenericDialogs.Dialogs
         }
 
         /// <summary>
-        /// Despite its name, this runs on every edit-value change, so the filter is reapplied on
-        /// each keystroke.
+        /// This runs on every edit-value change, so the filter is reapplied on each keystroke.
         /// </summary>
-        private void SearchFor_OnKeyDown(object sender, DevExpress.Xpf.Editors.EditValueChangedEventArgs editValueChangedEventArgs)
+        private void SearchFor_OnEditValueChanged(object sender, DevExpress.Xpf.Editors.EditValueChangedEventArgs editValueChangedEventArgs)
         {
             ApplyFilterAndBindEntries();
         }
