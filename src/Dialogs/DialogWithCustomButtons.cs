@@ -14,7 +14,7 @@ public partial class DialogWithCustomButtons : ThemedWindow
     {
         InitializeComponent();
         Title = title;
-        TextBlock.Text = message;
+        MessageTextBox.Text = message;
         // Adding in reverse puts the first button passed at the right edge of the right-aligned
         // panel.
         foreach (CustomButton customButton in buttons.Reverse())

@@ -25,13 +25,13 @@ namespace DevexpressGenericDialogs.Dialogs
             {
                 Title = caption,
                 Text = {Text = messageBoxText},
-                Icon = {Source = image}
+                IconImage = {Source = image}
             };
             // When there is no icon, its right margin is removed so the text is not indented by an
             // empty 10-unit gap.
             if (image == null)
             {
-                dialog.Icon.Margin = new Thickness(0);
+                dialog.IconImage.Margin = new Thickness(0);
             }
             return dialog.ShowDialog(messageBoxButton);
         }
