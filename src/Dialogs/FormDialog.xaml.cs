@@ -299,7 +299,7 @@ namespace DevexpressGenericDialogs.Dialogs
             Width = 2000;
             // The returned size is used as a base that OverwriteHeight and OverwriteWidth replace
             // outright, while AddToHeight and AddToWidht are added only when no override is set.
-            var calculatedSize = CalculateHeight();
+            var calculatedSize = CalculateSize();
             // The window is first forced to 2000x2000 so the flow layout can lay its items out
             // without being squeezed; measuring at the previous window size would wrap items early
             // and give a size that is too small.
@@ -325,7 +325,7 @@ namespace DevexpressGenericDialogs.Dialogs
         /// message, which is measured at the final width. For example, a 400x300 layout with a
         /// 40-high message gives 420 wide and 300+40+40+55 = 435 high.
         /// </summary>
-        private WindowSize CalculateHeight()
+        private WindowSize CalculateSize()
         {
             var size = FlowLayout.GetSize();
             double width = size.Width + 20;

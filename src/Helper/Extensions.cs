@@ -103,15 +103,15 @@ public static class Extensions
     {
         // Lines are joined without separators, so "a\nb" gives "<TextColourRed>a<TextColourRed>b".
         // An empty input returns "". The other colour methods work the same way.
-        string logPointErrornew = "";
+        string taggedLog = "";
         using System.IO.StringReader logString = new(log);
         string line;
         while ((line = logString.ReadLine()) != null)
         {
-            logPointErrornew += "<TextColourRed>" + line;
+            taggedLog += "<TextColourRed>" + line;
         }
 
-        return logPointErrornew;
+        return taggedLog;
     }
 
     /// <summary>
@@ -119,15 +119,15 @@ public static class Extensions
     /// </summary>
     public static string SetTextcolorGreen(this string log)
     {
-        string logPointErrornew = "";
+        string taggedLog = "";
         using System.IO.StringReader logString = new(log);
         string line;
         while ((line = logString.ReadLine()) != null)
         {
-            logPointErrornew += "<TextColourGreen>" + line;
+            taggedLog += "<TextColourGreen>" + line;
         }
 
-        return logPointErrornew;
+        return taggedLog;
     }
 
     /// <summary>
@@ -135,15 +135,15 @@ public static class Extensions
     /// </summary>
     public static string SetTextcolorGray(this string log)
     {
-        string logPointErrornew = "";
+        string taggedLog = "";
         using System.IO.StringReader logString = new(log);
         string line;
         while ((line = logString.ReadLine()) != null)
         {
-            logPointErrornew += "<TextColourGray>" + line;
+            taggedLog += "<TextColourGray>" + line;
         }
 
-        return logPointErrornew;
+        return taggedLog;
     }
 
     /// <summary>
@@ -151,15 +151,15 @@ public static class Extensions
     /// </summary>
     public static string SetTextcolorOrange(this string log)
     {
-        string logPointErrornew = "";
+        string taggedLog = "";
         using System.IO.StringReader logString = new(log);
         string line;
         while ((line = logString.ReadLine()) != null)
         {
-            logPointErrornew += "<TextColourOrange>" + line;
+            taggedLog += "<TextColourOrange>" + line;
         }
 
-        return logPointErrornew;
+        return taggedLog;
     }
 
     /// <summary>
